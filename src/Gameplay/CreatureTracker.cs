@@ -1,0 +1,141 @@
+using UnityEngine;
+
+namespace Assets.CarChase.Core.Gameplay
+{
+    /// <summary>
+    /// Counts the creatures stacked on the player's car and places each new one above the last, per
+    /// animal type.
+    /// </summary>
+    public class CreatureTracker : MonoBehaviour
+    {
+        public static CreatureTracker Tracker;
+
+        private int _goatCount, _horseCount, _pigCount;
+        private float _previousPigY;
+
+        void Awake()
+        {
+            // Last instance to wake becomes the shared tracker; CreatureSpawnOnVehicle reaches it
+            // through this field and fails if none exists.
+            Tracker = this;
+        }
+
+        void Start()
+        {
+            ResetCount();
+        }
+
+        /// <summary>
+        /// Goats scale the base height by the stack position: with a base y of 0.37, the first sits
+        /// at 0.37, the second 0.74, the third 1.11.
+        /// </summary>
+        public void IncreaseGoatCount(Transform creature, Vector3 position, Transform parent, Vector3 actualPos)
+        {
+            if (_goatCount == 0)
+            {
+                Transform go = Instantiate(creature, position, creature.rotation) as Transform;
+                go.transform.parent = parent;
+                go.transform.localPosition = actualPos;
+                // Local rotation is left as the zero quaternion, not identity.
+                go.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            }
+            else if (_goatCount == 1)
+            {
+                Vector3 actualPosition = new Vector3(position.x, position.y * 2, position.z);
+                Transform go = Instantiate(creature, actualPosition, creature.rotation) as Transform;
+                go.transform.parent = parent;
+                go.transform.localPosition = new Vector3(actualPos.x, actualPos.y * 2, actualPos.z);
+                go.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            }
+            else if(_goatCount > 1)
+            {
+                // Both the world y and the local y are multiplied, so a car's own height also gets
+                // multiplied in the world position before parenting overrides it.
+                Vector3 actualPosition = new Vector3(position.x, position.y * (_goatCount + 1), position.z);
+                Transform go = Instantiate(creature, actualPosition, creature.rotation) as Transform;
+                go.transform.parent = parent;
+                go.transform.localPosition = new Vector3(actualPos.x, actualPos.y * (_goatCount + 1), actualPos.z);
+                go.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            }
+            _goatCount++;
+        }
+
+        /// <summary>
+        /// Horses stack the same way as goats, by multiplying the base height.
+        /// </summary>
+        public void IncreaseHorseCount(Transform creature, Vector3 position, Transform parent, Vector3 actualPos)
+        {
+            if (_horseCount == 0)
+            {
+                Transform go = Instantiate(creature, position, creature.rotation) as Transform;
+                go.transform.parent = parent;
+                go.transform.localPosition = actualPos;
+                go.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            }
+            else if (_horseCount == 1)
+            {
+                Vector3 actualPosition = new Vector3(position.x, position.y * 2, position.z);
+                Transform go = Instantiate(creature, actualPosition, creature.rotation) as Transform;
+                go.transform.parent = parent;
+                go.transform.localPosition = new Vector3(actualPos.x, actualPos.y * 2, actualPos.z);
+                go.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            }
+            else if (_horseCount > 1)
+            {
+                Vector3 actualPosition = new Vector3(position.x, position.y * (_horseCount + 1), position.z);
+                Transform go = Instantiate(creature, actualPosition, creature.rotation) as Transform;
+                go.transform.parent = parent;
+                go.transform.localPosition = new Vector3(actualPos.x, actualPos.y * (_horseCount + 1), actualPos.z);
+                go.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            }
+            _horseCount++;
+        }
+
+        /// <summary>
+        /// Pigs stack by a fixed 0.3 step rather than a multiple: with a base y of 0.525, the local
+        /// heights go 0.525, 0.825, then continue from the last world y plus 0.3.
+        /// </summary>
+        public void IncreasePigCount(Transform creature, Vector3 position, Transform parent, Vector3 actualPos)
+        {
+            if (_pigCount == 0)
+            {
+                Transform go = Instantiate(creature, position, creature.rotation) as Transform;
+                go.transform.parent = parent;
+                go.transform.localPosition = actualPos;
+                go.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            }
+            else if (_pigCount == 1)
+            {
+                Vector3 actualPosition = new Vector3(position.x, position.y + 0.3f, position.z);
+                Transform go = Instantiate(creature, actualPosition, creature.rotation) as Transform;
+                // The world y is remembered so later pigs step up from it.
+                _previousPigY = actualPosition.y;
+                go.transform.parent = parent;
+                go.transform.localPosition = new Vector3(actualPos.x, actualPos.y + 0.3f, actualPos.z);
+                go.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            }
+            else if (_pigCount > 1)
+            {
+                Vector3 actualPosition = new Vector3(position.x, _previousPigY + 0.3f, position.z);
+                Transform go = Instantiate(creature, actualPosition, creature.rotation) as Transform;
+                _previousPigY = actualPosition.y;
+                go.transform.parent = parent;
+                // From the third pig on, the local y reuses the world-space height, which only
+                // matches the intended stack when the car sits near zero height.
+                go.transform.localPosition = new Vector3(actualPos.x, _previousPigY, actualPos.z);
+                go.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            }
+            _pigCount++;
+        }
+
+        /// <summary>
+        /// Clears counts only; creatures already parented to the car stay in place.
+        /// </summary>
+        public void ResetCount()
+        {
+            _goatCount = 0;
+            _horseCount = 0;
+            _pigCount = 0;
+        }
+    }
+}
