@@ -27,10 +27,7 @@ namespace Assets.CarChase.Core.Gameplay
             if (col.GetComponent<ECCCar> ()) 
 			{
 				col.GetComponent<ECCCar>().ChangeHealth (-Damage);
-				// Checks health minus Damage after ChangeHealth already subtracted it, so the
-				// car's hit effect shows only if the car would survive a second hit of the same
-				// size.
-				if (col.GetComponent<ECCCar> ().health - Damage > 0 && col.GetComponent<ECCCar> ().hitEffect) 
+				if (col.GetComponent<ECCCar> ().health > 0 && col.GetComponent<ECCCar> ().hitEffect) 
 				{
 					Instantiate (col.GetComponent<ECCCar> ().hitEffect, transform.position, transform.rotation);
 				}

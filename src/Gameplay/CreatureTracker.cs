@@ -93,7 +93,7 @@ namespace Assets.CarChase.Core.Gameplay
 
         /// <summary>
         /// Pigs stack by a fixed 0.3 step rather than a multiple: with a base y of 0.525, the local
-        /// heights go 0.525, 0.825, then continue from the last world y plus 0.3.
+        /// heights go 0.525, 0.825, 1.125, each 0.3 above the last.
         /// </summary>
         public void IncreasePigCount(Transform creature, Vector3 position, Transform parent, Vector3 actualPos)
         {
@@ -120,9 +120,7 @@ namespace Assets.CarChase.Core.Gameplay
                 Transform go = Instantiate(creature, actualPosition, creature.rotation) as Transform;
                 _previousPigY = actualPosition.y;
                 go.transform.parent = parent;
-                // From the third pig on, the local y reuses the world-space height, which only
-                // matches the intended stack when the car sits near zero height.
-                go.transform.localPosition = new Vector3(actualPos.x, _previousPigY, actualPos.z);
+                go.transform.localPosition = new Vector3(actualPos.x, actualPos.y + 0.3f * _pigCount, actualPos.z);
                 go.transform.localRotation = new Quaternion(0, 0, 0, 0);
             }
             _pigCount++;
