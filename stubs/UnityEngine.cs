@@ -197,6 +197,8 @@ namespace UnityEngine
             this.w = w;
         }
 
+        public static Quaternion identity => new Quaternion(0, 0, 0, 1);
+
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
             a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
             a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
@@ -214,6 +216,15 @@ namespace UnityEngine
         /// The int form leaves max out.
         /// </summary>
         public static int Range(int min, int max) => Generator.Next(min, max);
+    }
+
+    public static class Time
+    {
+        /// <summary>
+        /// The seconds the last frame took: whoever plays the engine's part may set it; until then,
+        /// a frame at 60 a second.
+        /// </summary>
+        public static float deltaTime = 1f / 60;
     }
 
     public class TooltipAttribute : Attribute

@@ -45,11 +45,10 @@ namespace Assets.CarChase.Core.Gameplay
             // creature turns to falling just short of the top.
             if (_distance > 5)
             {
-                // Steps are 0.5 units per frame, not scaled by deltaTime, so speed depends on
-                // frame rate.
-                transform.position = Vector3.MoveTowards(transform.position, _destination, 0.5f);
-                transform.Rotate(Vector3.right * 10);
-                transform.Rotate(Vector3.up * 10);
+                // Moves 30 units and turns 600 degrees a second, whatever the frame rate.
+                transform.position = Vector3.MoveTowards(transform.position, _destination, 30 * Time.deltaTime);
+                transform.Rotate(Vector3.right * 600 * Time.deltaTime);
+                transform.Rotate(Vector3.up * 600 * Time.deltaTime);
             }
             else
             {
@@ -65,9 +64,9 @@ namespace Assets.CarChase.Core.Gameplay
             // branch ends; the vanish effect is optional.
             if (_distance > 0)
             {
-                transform.position = Vector3.MoveTowards(transform.position, _zero, 0.5f);
-                transform.Rotate(Vector3.right * 10);
-                transform.Rotate(Vector3.up * 10);
+                transform.position = Vector3.MoveTowards(transform.position, _zero, 30 * Time.deltaTime);
+                transform.Rotate(Vector3.right * 600 * Time.deltaTime);
+                transform.Rotate(Vector3.up * 600 * Time.deltaTime);
             }
             else
             {

@@ -36,8 +36,7 @@ namespace Assets.CarChase.Core.Gameplay
                 Transform go = Instantiate(creature, position, creature.rotation) as Transform;
                 go.transform.parent = parent;
                 go.transform.localPosition = actualPos;
-                // Local rotation is left as the zero quaternion, not identity.
-                go.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                go.transform.localRotation = Quaternion.identity;
             }
             else if (_goatCount == 1)
             {
@@ -45,7 +44,7 @@ namespace Assets.CarChase.Core.Gameplay
                 Transform go = Instantiate(creature, actualPosition, creature.rotation) as Transform;
                 go.transform.parent = parent;
                 go.transform.localPosition = new Vector3(actualPos.x, actualPos.y * 2, actualPos.z);
-                go.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                go.transform.localRotation = Quaternion.identity;
             }
             else if(_goatCount > 1)
             {
@@ -55,7 +54,7 @@ namespace Assets.CarChase.Core.Gameplay
                 Transform go = Instantiate(creature, actualPosition, creature.rotation) as Transform;
                 go.transform.parent = parent;
                 go.transform.localPosition = new Vector3(actualPos.x, actualPos.y * (_goatCount + 1), actualPos.z);
-                go.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                go.transform.localRotation = Quaternion.identity;
             }
             _goatCount++;
         }
@@ -70,7 +69,7 @@ namespace Assets.CarChase.Core.Gameplay
                 Transform go = Instantiate(creature, position, creature.rotation) as Transform;
                 go.transform.parent = parent;
                 go.transform.localPosition = actualPos;
-                go.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                go.transform.localRotation = Quaternion.identity;
             }
             else if (_horseCount == 1)
             {
@@ -78,7 +77,7 @@ namespace Assets.CarChase.Core.Gameplay
                 Transform go = Instantiate(creature, actualPosition, creature.rotation) as Transform;
                 go.transform.parent = parent;
                 go.transform.localPosition = new Vector3(actualPos.x, actualPos.y * 2, actualPos.z);
-                go.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                go.transform.localRotation = Quaternion.identity;
             }
             else if (_horseCount > 1)
             {
@@ -86,7 +85,7 @@ namespace Assets.CarChase.Core.Gameplay
                 Transform go = Instantiate(creature, actualPosition, creature.rotation) as Transform;
                 go.transform.parent = parent;
                 go.transform.localPosition = new Vector3(actualPos.x, actualPos.y * (_horseCount + 1), actualPos.z);
-                go.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                go.transform.localRotation = Quaternion.identity;
             }
             _horseCount++;
         }
@@ -102,7 +101,7 @@ namespace Assets.CarChase.Core.Gameplay
                 Transform go = Instantiate(creature, position, creature.rotation) as Transform;
                 go.transform.parent = parent;
                 go.transform.localPosition = actualPos;
-                go.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                go.transform.localRotation = Quaternion.identity;
             }
             else if (_pigCount == 1)
             {
@@ -112,7 +111,7 @@ namespace Assets.CarChase.Core.Gameplay
                 _previousPigY = actualPosition.y;
                 go.transform.parent = parent;
                 go.transform.localPosition = new Vector3(actualPos.x, actualPos.y + 0.3f, actualPos.z);
-                go.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                go.transform.localRotation = Quaternion.identity;
             }
             else if (_pigCount > 1)
             {
@@ -121,7 +120,7 @@ namespace Assets.CarChase.Core.Gameplay
                 _previousPigY = actualPosition.y;
                 go.transform.parent = parent;
                 go.transform.localPosition = new Vector3(actualPos.x, actualPos.y + 0.3f * _pigCount, actualPos.z);
-                go.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                go.transform.localRotation = Quaternion.identity;
             }
             _pigCount++;
         }
