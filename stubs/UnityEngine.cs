@@ -121,9 +121,9 @@ namespace UnityEngine
         internal Transform ParentTransform;
 
         public Vector3 position;
-        public Quaternion rotation = new Quaternion(0, 0, 0, 1);
+        public Quaternion rotation = Quaternion.identity;
         public Vector3 localPosition;
-        public Quaternion localRotation = new Quaternion(0, 0, 0, 1);
+        public Quaternion localRotation = Quaternion.identity;
 
         public Transform parent
         {
