@@ -33,7 +33,7 @@ namespace Assets.CarChase.Core.Gameplay
         {
             if (_goatCount == 0)
             {
-                Transform go = Instantiate(creature, position, creature.rotation) as Transform;
+                Transform go = Instantiate(creature, position, creature.rotation);
                 go.transform.parent = parent;
                 go.transform.localPosition = actualPos;
                 go.transform.localRotation = Quaternion.identity;
@@ -41,7 +41,7 @@ namespace Assets.CarChase.Core.Gameplay
             else if (_goatCount == 1)
             {
                 Vector3 actualPosition = new Vector3(position.x, position.y * 2, position.z);
-                Transform go = Instantiate(creature, actualPosition, creature.rotation) as Transform;
+                Transform go = Instantiate(creature, actualPosition, creature.rotation);
                 go.transform.parent = parent;
                 go.transform.localPosition = new Vector3(actualPos.x, actualPos.y * 2, actualPos.z);
                 go.transform.localRotation = Quaternion.identity;
@@ -51,7 +51,7 @@ namespace Assets.CarChase.Core.Gameplay
                 // Both the world y and the local y are multiplied, so a car's own height also gets
                 // multiplied in the world position before parenting overrides it.
                 Vector3 actualPosition = new Vector3(position.x, position.y * (_goatCount + 1), position.z);
-                Transform go = Instantiate(creature, actualPosition, creature.rotation) as Transform;
+                Transform go = Instantiate(creature, actualPosition, creature.rotation);
                 go.transform.parent = parent;
                 go.transform.localPosition = new Vector3(actualPos.x, actualPos.y * (_goatCount + 1), actualPos.z);
                 go.transform.localRotation = Quaternion.identity;
@@ -66,7 +66,7 @@ namespace Assets.CarChase.Core.Gameplay
         {
             if (_horseCount == 0)
             {
-                Transform go = Instantiate(creature, position, creature.rotation) as Transform;
+                Transform go = Instantiate(creature, position, creature.rotation);
                 go.transform.parent = parent;
                 go.transform.localPosition = actualPos;
                 go.transform.localRotation = Quaternion.identity;
@@ -74,7 +74,7 @@ namespace Assets.CarChase.Core.Gameplay
             else if (_horseCount == 1)
             {
                 Vector3 actualPosition = new Vector3(position.x, position.y * 2, position.z);
-                Transform go = Instantiate(creature, actualPosition, creature.rotation) as Transform;
+                Transform go = Instantiate(creature, actualPosition, creature.rotation);
                 go.transform.parent = parent;
                 go.transform.localPosition = new Vector3(actualPos.x, actualPos.y * 2, actualPos.z);
                 go.transform.localRotation = Quaternion.identity;
@@ -82,7 +82,7 @@ namespace Assets.CarChase.Core.Gameplay
             else if (_horseCount > 1)
             {
                 Vector3 actualPosition = new Vector3(position.x, position.y * (_horseCount + 1), position.z);
-                Transform go = Instantiate(creature, actualPosition, creature.rotation) as Transform;
+                Transform go = Instantiate(creature, actualPosition, creature.rotation);
                 go.transform.parent = parent;
                 go.transform.localPosition = new Vector3(actualPos.x, actualPos.y * (_horseCount + 1), actualPos.z);
                 go.transform.localRotation = Quaternion.identity;
@@ -98,7 +98,7 @@ namespace Assets.CarChase.Core.Gameplay
         {
             if (_pigCount == 0)
             {
-                Transform go = Instantiate(creature, position, creature.rotation) as Transform;
+                Transform go = Instantiate(creature, position, creature.rotation);
                 go.transform.parent = parent;
                 go.transform.localPosition = actualPos;
                 go.transform.localRotation = Quaternion.identity;
@@ -106,7 +106,7 @@ namespace Assets.CarChase.Core.Gameplay
             else if (_pigCount == 1)
             {
                 Vector3 actualPosition = new Vector3(position.x, position.y + 0.3f, position.z);
-                Transform go = Instantiate(creature, actualPosition, creature.rotation) as Transform;
+                Transform go = Instantiate(creature, actualPosition, creature.rotation);
                 // The world y is remembered so later pigs step up from it.
                 _previousPigY = actualPosition.y;
                 go.transform.parent = parent;
@@ -116,7 +116,7 @@ namespace Assets.CarChase.Core.Gameplay
             else if (_pigCount > 1)
             {
                 Vector3 actualPosition = new Vector3(position.x, _previousPigY + 0.3f, position.z);
-                Transform go = Instantiate(creature, actualPosition, creature.rotation) as Transform;
+                Transform go = Instantiate(creature, actualPosition, creature.rotation);
                 _previousPigY = actualPosition.y;
                 go.transform.parent = parent;
                 go.transform.localPosition = new Vector3(actualPos.x, actualPos.y + 0.3f * _pigCount, actualPos.z);
