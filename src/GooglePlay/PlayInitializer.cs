@@ -1,6 +1,4 @@
 using GooglePlayGames;
-
-using Assets.CarChase.Core.GooglePlay;
 using UnityEngine;
 
 namespace Assets.CarChase.Core.GooglePlay
