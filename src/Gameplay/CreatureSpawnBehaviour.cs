@@ -8,10 +8,10 @@ namespace Assets.CarChase.Core.Gameplay
 
         private float _randomX;
         private float _randomZ;
-        private Vector3 _zero;
+        private Vector3 _groundPoint;
         private Vector3 _destination;
         private float _distance;
-        private bool _spawned = true;
+        private bool _rising = true;
 
         /// <summary>
         /// Picks a peak 30 to 50 units up and a ground point within 5 units on x and z of the spawn
@@ -21,13 +21,13 @@ namespace Assets.CarChase.Core.Gameplay
         {
             _randomX = Random.Range(transform.position.x - 5, transform.position.x + 5);
             _randomZ = Random.Range(transform.position.z - 5, transform.position.z + 5);
-            _zero = new Vector3(_randomX, 0, _randomZ);
+            _groundPoint = new Vector3(_randomX, 0, _randomZ);
             _destination = new Vector3(_randomX, Random.Range(30, 50), _randomZ);
         }
 
         void Update()
         {
-            if(_spawned)
+            if(_rising)
             {
                 RiseUp();
             }
@@ -52,19 +52,19 @@ namespace Assets.CarChase.Core.Gameplay
             }
             else
             {
-                _spawned = false;
+                _rising = false;
             }
         }
 
         private void FallDown()
         {
-            _distance = Vector3.Distance(transform.position, _zero);
+            _distance = Vector3.Distance(transform.position, _groundPoint);
 
             // MoveTowards lands exactly on the target, so the distance reaches zero and this
             // branch ends; the vanish effect is optional.
             if (_distance > 0)
             {
-                transform.position = Vector3.MoveTowards(transform.position, _zero, 30 * Time.deltaTime);
+                transform.position = Vector3.MoveTowards(transform.position, _groundPoint, 30 * Time.deltaTime);
                 transform.Rotate(Vector3.right * 600 * Time.deltaTime);
                 transform.Rotate(Vector3.up * 600 * Time.deltaTime);
             }
