@@ -29,13 +29,13 @@ namespace Assets.CarChase.Core.Gameplay
         /// Goats scale the base height by the stack position: with a base y of 0.37, the first sits
         /// at 0.37, the second 0.74, the third 1.11.
         /// </summary>
-        public void IncreaseGoatCount(Transform creature, Vector3 position, Transform parent, Vector3 actualPos)
+        public void IncreaseGoatCount(Transform creature, Vector3 position, Transform parent, Vector3 localPosition)
         {
             if (_goatCount == 0)
             {
                 Transform go = Instantiate(creature, position, creature.rotation);
                 go.transform.parent = parent;
-                go.transform.localPosition = actualPos;
+                go.transform.localPosition = localPosition;
                 go.transform.localRotation = Quaternion.identity;
             }
             else if (_goatCount == 1)
@@ -43,7 +43,7 @@ namespace Assets.CarChase.Core.Gameplay
                 Vector3 actualPosition = new Vector3(position.x, position.y * 2, position.z);
                 Transform go = Instantiate(creature, actualPosition, creature.rotation);
                 go.transform.parent = parent;
-                go.transform.localPosition = new Vector3(actualPos.x, actualPos.y * 2, actualPos.z);
+                go.transform.localPosition = new Vector3(localPosition.x, localPosition.y * 2, localPosition.z);
                 go.transform.localRotation = Quaternion.identity;
             }
             else if(_goatCount > 1)
@@ -53,7 +53,7 @@ namespace Assets.CarChase.Core.Gameplay
                 Vector3 actualPosition = new Vector3(position.x, position.y * (_goatCount + 1), position.z);
                 Transform go = Instantiate(creature, actualPosition, creature.rotation);
                 go.transform.parent = parent;
-                go.transform.localPosition = new Vector3(actualPos.x, actualPos.y * (_goatCount + 1), actualPos.z);
+                go.transform.localPosition = new Vector3(localPosition.x, localPosition.y * (_goatCount + 1), localPosition.z);
                 go.transform.localRotation = Quaternion.identity;
             }
             _goatCount++;
@@ -62,13 +62,13 @@ namespace Assets.CarChase.Core.Gameplay
         /// <summary>
         /// Horses stack the same way as goats, by multiplying the base height.
         /// </summary>
-        public void IncreaseHorseCount(Transform creature, Vector3 position, Transform parent, Vector3 actualPos)
+        public void IncreaseHorseCount(Transform creature, Vector3 position, Transform parent, Vector3 localPosition)
         {
             if (_horseCount == 0)
             {
                 Transform go = Instantiate(creature, position, creature.rotation);
                 go.transform.parent = parent;
-                go.transform.localPosition = actualPos;
+                go.transform.localPosition = localPosition;
                 go.transform.localRotation = Quaternion.identity;
             }
             else if (_horseCount == 1)
@@ -76,7 +76,7 @@ namespace Assets.CarChase.Core.Gameplay
                 Vector3 actualPosition = new Vector3(position.x, position.y * 2, position.z);
                 Transform go = Instantiate(creature, actualPosition, creature.rotation);
                 go.transform.parent = parent;
-                go.transform.localPosition = new Vector3(actualPos.x, actualPos.y * 2, actualPos.z);
+                go.transform.localPosition = new Vector3(localPosition.x, localPosition.y * 2, localPosition.z);
                 go.transform.localRotation = Quaternion.identity;
             }
             else if (_horseCount > 1)
@@ -84,7 +84,7 @@ namespace Assets.CarChase.Core.Gameplay
                 Vector3 actualPosition = new Vector3(position.x, position.y * (_horseCount + 1), position.z);
                 Transform go = Instantiate(creature, actualPosition, creature.rotation);
                 go.transform.parent = parent;
-                go.transform.localPosition = new Vector3(actualPos.x, actualPos.y * (_horseCount + 1), actualPos.z);
+                go.transform.localPosition = new Vector3(localPosition.x, localPosition.y * (_horseCount + 1), localPosition.z);
                 go.transform.localRotation = Quaternion.identity;
             }
             _horseCount++;
@@ -94,13 +94,13 @@ namespace Assets.CarChase.Core.Gameplay
         /// Pigs stack by a fixed 0.3 step rather than a multiple: with a base y of 0.525, the local
         /// heights go 0.525, 0.825, 1.125, each 0.3 above the last.
         /// </summary>
-        public void IncreasePigCount(Transform creature, Vector3 position, Transform parent, Vector3 actualPos)
+        public void IncreasePigCount(Transform creature, Vector3 position, Transform parent, Vector3 localPosition)
         {
             if (_pigCount == 0)
             {
                 Transform go = Instantiate(creature, position, creature.rotation);
                 go.transform.parent = parent;
-                go.transform.localPosition = actualPos;
+                go.transform.localPosition = localPosition;
                 go.transform.localRotation = Quaternion.identity;
             }
             else if (_pigCount == 1)
@@ -110,7 +110,7 @@ namespace Assets.CarChase.Core.Gameplay
                 // The world y is remembered so later pigs step up from it.
                 _previousPigY = actualPosition.y;
                 go.transform.parent = parent;
-                go.transform.localPosition = new Vector3(actualPos.x, actualPos.y + 0.3f, actualPos.z);
+                go.transform.localPosition = new Vector3(localPosition.x, localPosition.y + 0.3f, localPosition.z);
                 go.transform.localRotation = Quaternion.identity;
             }
             else if (_pigCount > 1)
@@ -119,7 +119,7 @@ namespace Assets.CarChase.Core.Gameplay
                 Transform go = Instantiate(creature, actualPosition, creature.rotation);
                 _previousPigY = actualPosition.y;
                 go.transform.parent = parent;
-                go.transform.localPosition = new Vector3(actualPos.x, actualPos.y + 0.3f * _pigCount, actualPos.z);
+                go.transform.localPosition = new Vector3(localPosition.x, localPosition.y + 0.3f * _pigCount, localPosition.z);
                 go.transform.localRotation = Quaternion.identity;
             }
             _pigCount++;
